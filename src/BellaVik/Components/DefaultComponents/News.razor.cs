@@ -31,11 +31,11 @@ public partial class NewsComponent : ComponentBase
                 return;
             }
 
+            // Parsed here, inside the try, so a malformed body is logged and the view stays empty.
+            var news = response.Content.toObject<List<DiscordNews>>();
             RenderFragment = builder =>
             {
-                // The JSON is deserialized inside the fragment, so it is parsed again on every
-                // render of this component.
-                foreach (var item in response.Content.toObject<List<DiscordNews>>())
+                foreach (var item in news)
                 {
                     // Entries with blank text are skipped entirely, including their date and
                     // author.

@@ -83,8 +83,7 @@ public partial class SettingsModsComponent : ComponentBase
                 // A fresh random id per render links each label to its checkbox; ids change on
                 // every rerender.
                 var id = ECore.Utilities.StringUtils.RandomString(8, false);
-                // Checked state comes from ActiveInDefault as loaded at startup, not from what the
-                // user toggled since.
+                // Checked state comes from ActiveInDefault, which each click sets to the saved state.
                 if (mod.ActiveInDefault)
                 {
                     // The two branches use distinct sequence numbers so Blazor's diff never treats
@@ -96,10 +95,8 @@ public partial class SettingsModsComponent : ComponentBase
                     builder.AddAttribute(18, "checked");
                     builder.AddAttribute(19, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, async () =>
                     {
-                        // Clicking a checkbox shown as on always sends false, and one shown as off
-                        // always sends true; since the fragment is not rebuilt, a second click on
-                        // the same toggle repeats the same value.
-                        await OptionModsService.SetModStateAsync(server.id, mod.Name, false);
+                        // Saves the opposite of the shown state and keeps it for the next render.
+                        await OptionModsService.SetModStateAsync(server.id, mod.Name, mod.ActiveInDefault = false);
                     }));
                     builder.CloseElement();
                 }
@@ -111,7 +108,7 @@ public partial class SettingsModsComponent : ComponentBase
                     builder.AddAttribute(23, "class", "input");
                     builder.AddAttribute(24, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, async () =>
                     {
-                        await OptionModsService.SetModStateAsync(server.id, mod.Name, true);
+                        await OptionModsService.SetModStateAsync(server.id, mod.Name, mod.ActiveInDefault = true);
                     }));
                     builder.CloseElement();
                 }

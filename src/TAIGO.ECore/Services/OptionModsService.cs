@@ -1,3 +1,4 @@
+using System.Text.Json;
 using TAIGO.ECore.Models;
 using TAIGO.ECore.Utilities;
 
@@ -12,7 +13,7 @@ public static class OptionModsService
     public static async Task<List<OptionMod>> GetModsAsync(string serverId)
     {
         var response = await ApiClient.GetAsync($"api/mods/{Uri.EscapeDataString(serverId)}", true);
-        var mods = System.Text.Json.JsonSerializer.Deserialize<List<OptionMod>>(response.Content);
+        var mods = JsonSerializer.Deserialize<List<OptionMod>>(response.Content);
         var saved = (await SettingsFile.ReadAsync<Dictionary<string, bool>>(FileName)).GetValueOrDefault(serverId);
         foreach (var mod in mods)
         {

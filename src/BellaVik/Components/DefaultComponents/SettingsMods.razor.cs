@@ -50,9 +50,7 @@ public partial class SettingsModsComponent : ComponentBase
         
         var server = servers.First();
 
-        var modsConfig = await OptionModsService.GetModsAsync(server.id);
-
-        var mods = modsConfig;
+        var mods = await OptionModsService.GetModsAsync(server.id);
 
         // The fragment captures server and mods, so every toggle writes against the same server
         // id.

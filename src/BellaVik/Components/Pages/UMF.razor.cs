@@ -37,11 +37,11 @@ public partial class UMF : ComponentBase
         {
             description = descriptionValue;
         }
-        if (query.TryGetValue("loadingAnim", out var lAnim))
+        if (query.TryGetValue("loadingAnim", out var loadingAnimValue))
         {
             // Anything bool.TryParse rejects, such as "1" or "yes", turns the spinner off rather
             // than throwing.
-            loadingAnim = bool.TryParse(lAnim, out var loadA) ? loadA : false;
+            loadingAnim = bool.TryParse(loadingAnimValue, out var parsedLoadingAnim) ? parsedLoadingAnim : false;
         }
     }
 }

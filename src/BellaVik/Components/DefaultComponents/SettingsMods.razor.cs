@@ -80,7 +80,7 @@ public partial class SettingsModsComponent : ComponentBase
                 builder.AddAttribute(13, "class", "toggle");
                 // A fresh random id per render links each label to its checkbox; ids change on
                 // every rerender.
-                var id = ECore.Utilities.StringUtils.RandomString(8, false);
+                var id = StringUtils.RandomString(8, false);
                 // Checked state comes from ActiveInDefault, which each click sets to the saved state.
                 if (mod.ActiveInDefault)
                 {
